@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DefaultSettings : MonoBehaviour
+{
+    void Start()
+    {
+        Cursor.visible = false;
+    }
+}
