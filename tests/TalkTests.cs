@@ -51,13 +51,19 @@ public class TalkTests
         Assert.Equal("Renata: oi", level.paragraph.text);
     }
 
-    [Fact]
-    public void BossQuizGoesFromTheTextPageToTheQuestionUntilTheBossIsDead()
+    /// <summary>Pedro walks up to the Ratoboss and presses F.</summary>
+    NPC_Ratoboss OpenQuiz()
     {
-        var boss = level.boss;
         Play.Frames(1);
         level.pedro.transform.position = new Vector3(8, 0.5f);
         Play.Press(KeyCode.F);
+        return level.boss;
+    }
+
+    [Fact]
+    public void BossQuizGoesFromTheTextPageToTheQuestionUntilTheBossIsDead()
+    {
+        var boss = OpenQuiz();
         Assert.True(boss.quizPanel.activeSelf);
         Assert.Equal(boss.quizzes[0].question, boss.questionText.text);
         Assert.All(boss.answerButtons, b => Assert.False(b.gameObject.activeSelf));
@@ -88,10 +94,7 @@ public class TalkTests
     [Fact]
     public void EscClosesTheQuizAndWrongAnswersKillPedro()
     {
-        var boss = level.boss;
-        Play.Frames(1);
-        level.pedro.transform.position = new Vector3(8, 0.5f);
-        Play.Press(KeyCode.F);
+        var boss = OpenQuiz();
         Play.Frames(1, KeyCode.Escape);
         Assert.False(boss.quizPanel.activeSelf);
 
