@@ -93,6 +93,15 @@ public class SceneTests
         shake.BossHitShake();
         Play.Frames(30);
         Assert.Equal(home, camera.position);
+
+        var followed = camera.position = level.pedro.transform.position = new Vector3(20, 0.5f);
+        shake.BossHitShake();
+        Play.Frames(1);
+        shake.BossHitShake();
+        Play.Frames(1);
+        Assert.InRange(Vector3.Distance(camera.position, followed), 0.01f, 1.8f);
+        Play.Frames(30);
+        Assert.Equal(followed, camera.position);
     }
 
     [Fact]

@@ -97,6 +97,7 @@ public class TalkTests
         var boss = OpenQuiz();
         Play.Frames(1, KeyCode.Escape);
         Assert.False(boss.quizPanel.activeSelf);
+        Assert.True(PlayerController.canMove);
 
         Play.Press(KeyCode.F);
         Play.Press(KeyCode.F);
@@ -104,6 +105,30 @@ public class TalkTests
         for (int i = 0; i < 3; i++) boss.answerButtons[2].onClick.Invoke();
         Assert.False(PlayerController.Alive);
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Fact]
+    public void AQuizEndingOnATextPageClosesOnceAndOpensAgain()
+    {
+        level.boss.quizzes = new[] { level.boss.quizzes[0] };
+        var boss = OpenQuiz();
+        Play.Frames(1, KeyCode.Escape);
+        Play.Press(KeyCode.F);
+        Play.Frames(35);
+        Assert.True(boss.quizPanel.activeSelf);
+        Assert.False(NPC_Ratoboss.dead);
+
+        Play.Press(KeyCode.F);
+        Play.Frames(10);
+        Play.Press(KeyCode.F);
+        Play.Frames(20);
+        Assert.False(boss.quizPanel.activeSelf);
+        Assert.True(NPC_Ratoboss.dead);
+        NPC_Ratoboss.dead = false;
+        Play.Press(KeyCode.F);
+        Play.Frames(35);
+        Assert.True(boss.quizPanel.activeSelf);
+        Assert.False(NPC_Ratoboss.dead);
     }
 
     [Fact]
@@ -138,7 +163,7 @@ public class TalkTests
             Level.Ui<TextMeshProUGUI>("OptionText").transform.parent = quiz.optionButtons[i].transform;
         }
         var start = Node("Vamos?", ("Vamos", Node("Tchau!", ("Fim", null))), ("Não", null));
-        Play.Frames(1);
+        Play.Press(KeyCode.Alpha1);
         Assert.False(quiz.dialoguePanel.activeSelf);
 
         quiz.StartDialogue(start);

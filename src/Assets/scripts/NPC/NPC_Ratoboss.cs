@@ -67,6 +67,7 @@ public class NPC_Ratoboss : MonoBehaviour
             currentQuizIndex++;
             if(currentQuizIndex >= quizzes.Length)
             {
+                isTextQuiz = false;
                 StartCoroutine(HideQuizAfterDelay(0.5f));
             }
             StartCoroutine(LoadNextQuizAfterDelay(0.25f));
@@ -118,7 +119,9 @@ public class NPC_Ratoboss : MonoBehaviour
     {
         interactionIndicator.gameObject.SetActive(true);
         Cursor.visible = true;
+        PlayerController.canMove = true;
         isUIVisible = false;
+        isTextQuiz = false;
         quizPanel.SetActive(false);
 
         if (closeSound)

@@ -55,7 +55,7 @@ public class QuizManager: MonoBehaviour
 
     private void SelectOption(int optionIndex)
     {
-        if (optionIndex < currentDialogue.options.Length)
+        if (currentDialogue != null && optionIndex < currentDialogue.options.Length)
         {
             // Continua a conversa se houver um próximo diálogo definido
             if (currentDialogue.options[optionIndex].nextDialogue != null)

@@ -82,6 +82,8 @@ public class CinemachineScreenShake : MonoBehaviour
 
     public void TriggerShake(float intensity, float duration)
     {
+        if (shakeTimer <= 0)
+            originalPosition = cameraTransform.position;
         maxShakeIntensity = intensity;
         shakeDuration = duration;
         shakeTimer = duration;
