@@ -19,7 +19,7 @@ static class Play
     }
 }
 
-/// <summary>Jobs 1 to 4: Pedro walks, jumps, dashes, climbs, collects weights, takes damage and is animated.</summary>
+/// <summary>Pedro walks, jumps, dashes, climbs, collects weights, takes damage and is animated.</summary>
 public class PlayerTests
 {
     readonly Level level = new Level();

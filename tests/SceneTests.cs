@@ -5,7 +5,7 @@ using UnityEngine.Rendering.Universal;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 8 and 10 to 16: intro cutscene, level change and menu, shake, lights, FPS, cars, sounds, defaults.</summary>
+/// <summary>The intro cutscene, level change and menu, shake, lights, FPS, cars, sounds, defaults.</summary>
 public class SceneTests
 {
     static int LoadedScene => SceneManager.GetActiveScene().buildIndex;

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 5, 6, 7 and 9: the sign and NPCs, the boss quiz, the boss cutscene, the branching dialogue.</summary>
+/// <summary>The sign and NPCs, the boss quiz, the boss cutscene, the branching dialogue.</summary>
 public class TalkTests
 {
     readonly Level level = new Level();
